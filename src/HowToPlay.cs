@@ -8,9 +8,7 @@ public class HowToPlay : MonoBehaviour {
 	/// </summary>
 	public Text HowToPlay1Label; //In each subclass of howtoplay, this label is getting the value from each SPECIFIC db value, because they have the same name "HowToPlay1Label"
 	// Use this for initialization
-	void Start () {
-		// A subclass that declares its own Start hides this one, so the HowToPlay title is then
-		// left unset.
+	void Awake () {
 		HowToPlay1Label.text = getValueFromDB ("HowToPlay");
 	}
 	
