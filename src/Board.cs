@@ -154,6 +154,9 @@ public class Board : MonoBehaviour {
 		// position 20.
 		int pos = int.Parse(fieldName) * 2;
 		// A board that is already solved ignores further clicks, so a solved state stays frozen.
+		if(validateBoard()) {
+			return;
+		}
 		if(!validateBoard()) {
 			// The cycle runs white, then brown ("b"), then yellow ("y"), then back to white. The
 			// sprite shown on screen decides the next state, not userBoard.
