@@ -125,9 +125,10 @@ public static class Player {
 				field.SetValue (script, make (field.Name, field.FieldType));
 			}
 			// A popup's texts sit on its panel, and hide with it.
+			FieldInfo panel = type.GetField ("panel");
 			foreach (FieldInfo field in fields) {
-				if (field.FieldType == typeof(Text) && type.GetField ("panel") != null) {
-					((Text)field.GetValue (script)).transform.SetParent (((GameObject)type.GetField ("panel").GetValue (script)).transform, false);
+				if (field.FieldType == typeof(Text) && panel != null) {
+					((Text)field.GetValue (script)).transform.SetParent (((GameObject)panel.GetValue (script)).transform, false);
 				}
 			}
 		}
