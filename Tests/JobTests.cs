@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -85,6 +86,8 @@ public class JobTests : Play {
 
 	[Fact]
 	public void aSolvedBoardShowsTheWinAndStoresTheBestTime () {
+		// A decimal comma in the locale does not break the saved times.
+		CultureInfo.CurrentCulture = new CultureInfo ("de-DE");
 		play ("EasyClick", "nextClicked", "25");
 		// A yellow mark counts as white.
 		int white = matrix (25).IndexOf ('w') / 2;
@@ -131,6 +134,10 @@ public class JobTests : Play {
 		levels = play ("45", "Escape");
 		Assert.StartsWith ("levels\n", levels);
 		Assert.Contains ("\n41: 41", levels);
+		// A board left from the win popup opens fresh.
+		play ("41");
+		solve (41);
+		Assert.DoesNotContain ("[brownImage]", play ("backClick", "41"));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -235,7 +236,10 @@ public class Board : MonoBehaviour {
 	//=================DB FUNCTIONS========================
 	public void backClick() {
 		Levels.count = Levels.count - 20;
-		updateGameDB (userBoard);
+		// A solved board was saved cleared by the win, so leaving it saves nothing more.
+		if(!validateBoard()) {
+			updateGameDB (userBoard);
+		}
 		AutoFade.LoadLevel("levels");
 	}
 
@@ -282,7 +286,7 @@ public class Board : MonoBehaviour {
 	
 	private void updateGameDB(string currentBoard) {
 		SqliteDatabase sqlDB = new SqliteDatabase ("hitori_game.sqlite3", false);
-		string query = "UPDATE hitori_game SET game_saved = '" + escapeSql(currentBoard) + "', time_elapsed = " + totalTimeSeconds + " WHERE id = '" + Levels.boardID + "' AND GAME_TYPE = '" + escapeSql(Home.difficultyEng) + "'";
+		string query = "UPDATE hitori_game SET game_saved = '" + escapeSql(currentBoard) + "', time_elapsed = " + totalTimeSeconds.ToString (CultureInfo.InvariantCulture) + " WHERE id = '" + Levels.boardID + "' AND GAME_TYPE = '" + escapeSql(Home.difficultyEng) + "'";
 		sqlDB.ExecuteNonQuery (query);
 	}
 	
@@ -292,11 +296,11 @@ public class Board : MonoBehaviour {
 		// The best time is overwritten only the first time or when the new time is faster.
 		// Otherwise only the progress fields are reset.
 		if (bestRecordedTime == 0) {
-			query = "UPDATE hitori_game SET game_saved = '" + escapeSql(currentBoard) + "', time_elapsed = " + timeElapsed + ", time_completed = '" + timeCompleted + "', finished = '" + (finished) + "' WHERE id = '" + Levels.boardID + "' AND GAME_TYPE = '" + escapeSql(Home.difficultyEng) + "'";
+			query = "UPDATE hitori_game SET game_saved = '" + escapeSql(currentBoard) + "', time_elapsed = " + timeElapsed.ToString (CultureInfo.InvariantCulture) + ", time_completed = '" + timeCompleted.ToString (CultureInfo.InvariantCulture) + "', finished = '" + (finished) + "' WHERE id = '" + Levels.boardID + "' AND GAME_TYPE = '" + escapeSql(Home.difficultyEng) + "'";
 		} else if(bestRecordedTime > 0 && timeCompleted < bestRecordedTime) {
-			query = "UPDATE hitori_game SET game_saved = '" + escapeSql(currentBoard) + "', time_elapsed = " + timeElapsed + ", time_completed = '" + timeCompleted + "', finished = '" + (finished) + "' WHERE id = '" + Levels.boardID + "' AND GAME_TYPE = '" + escapeSql(Home.difficultyEng) + "'";
+			query = "UPDATE hitori_game SET game_saved = '" + escapeSql(currentBoard) + "', time_elapsed = " + timeElapsed.ToString (CultureInfo.InvariantCulture) + ", time_completed = '" + timeCompleted.ToString (CultureInfo.InvariantCulture) + "', finished = '" + (finished) + "' WHERE id = '" + Levels.boardID + "' AND GAME_TYPE = '" + escapeSql(Home.difficultyEng) + "'";
 		} else {
-			query = "UPDATE hitori_game SET game_saved = '" + escapeSql(currentBoard) + "', time_elapsed = " + timeElapsed + ", finished = '" + (finished) + "' WHERE id = '" + Levels.boardID + "' AND GAME_TYPE = '" + escapeSql(Home.difficultyEng) + "'";
+			query = "UPDATE hitori_game SET game_saved = '" + escapeSql(currentBoard) + "', time_elapsed = " + timeElapsed.ToString (CultureInfo.InvariantCulture) + ", finished = '" + (finished) + "' WHERE id = '" + Levels.boardID + "' AND GAME_TYPE = '" + escapeSql(Home.difficultyEng) + "'";
 		}
 		sqlDB.ExecuteNonQuery (query);
 	}

@@ -17,6 +17,10 @@ public class GoogleBannerAndroid : MonoBehaviour {
 	private void RequestBanner()
 	{
 		string unitId = "ca-app-pub-0000000000000000/0000000000";
+		// The banner of an earlier visit to this screen is taken down before a new one replaces it.
+		if (bannerView != null) {
+			bannerView.Destroy ();
+		}
 		bannerView = new BannerView(unitId, AdSize.Banner, AdPosition.Top);
 		AdRequest request = new AdRequest.Builder().Build();
 		bannerView.LoadAd(request);

@@ -53,6 +53,11 @@ public class Levels : MonoBehaviour {
 		}
 	}
 
+	// Releases this screen's interstitial, since each visit requests a new one.
+	void OnDestroy () {
+		interstitial.Destroy ();
+	}
+
 	// Update is called once per frame
 	void Update () {
 		// Destroys the banner every frame while it exists, so the banner never shows on this

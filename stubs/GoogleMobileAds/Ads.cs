@@ -54,6 +54,10 @@ namespace GoogleMobileAds.Api {
 		public void Show () {
 			client.ShowInterstitial ();
 		}
+
+		public void Destroy () {
+			client.DestroyInterstitial ();
+		}
 	}
 }
 
