@@ -95,25 +95,25 @@ public class Levels : MonoBehaviour {
 				btn.GetComponentsInChildren<Text> () [0].text = count + string.Empty;
 				btn.name = count + string.Empty;
 				btn.onClick.AddListener (() => buttonClicked (btn.name));
-				float bestRecordededTime = (float)(double) listGames[cont]["time_completed"];
+				float bestRecordedTime = (float)(double) listGames[cont]["time_completed"];
 				float timeElapsed = (float)(double) listGames[cont]["time_elapsed"];
 
-				TimeSpan t = TimeSpan.FromSeconds( bestRecordededTime );
+				TimeSpan t = TimeSpan.FromSeconds( bestRecordedTime );
 				string answer = string.Format("{0:00}:{1:00}:{2:00}", 
 					t.Hours, 
 					t.Minutes, 
 					t.Seconds);
 				// Both times at 0 means the board was never played. Elapsed time without a best
 				// time means it is in progress.
-				if(bestRecordededTime == 0 && timeElapsed == 0) {
+				if(bestRecordedTime == 0 && timeElapsed == 0) {
 					//not played yet
 					btn.GetComponentsInChildren<Text> () [1].text = string.Empty;
 					btn.GetComponentsInChildren<Image>() [1].enabled = false;
-				} else if(bestRecordededTime == 0 && timeElapsed > 0) {
+				} else if(bestRecordedTime == 0 && timeElapsed > 0) {
 					//not finished yet
 					btn.GetComponentsInChildren<Text> () [1].text = unsolvedText;
 					btn.GetComponentsInChildren<Image>() [1].enabled = false;
-				} else if(bestRecordededTime > 0) {
+				} else if(bestRecordedTime > 0) {
 					//finished
 					btn.GetComponentsInChildren<Text> () [1].text = answer;
 					btn.GetComponentsInChildren<Image>() [1].enabled = true;
