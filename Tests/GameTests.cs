@@ -2,8 +2,8 @@ using System.Globalization;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of ../shared/jobs.md, played as a player types it.</summary>
-public class JobTests : Play {
+/// <summary>One test for each thing a player does, played as a player types it.</summary>
+public class GameTests : Play {
 	[Fact]
 	public void startShowsHomeInTheStoredLanguageWithABanner () {
 		string home = Player.screen ();
